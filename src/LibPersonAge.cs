@@ -142,8 +142,7 @@ namespace Library
         {
             // AddYears moves 29 Feb to 28 Feb in non-leap years.
             DateTime lastBirthday = dob.Date.AddYears(dop.Year - dob.Year);
-            // A birthday falling on the given date counts as the next one, not the last.
-            if (lastBirthday >= dop)
+            if (lastBirthday > dop)
             {
                 lastBirthday = dob.Date.AddYears(dop.Year - dob.Year - 1);
             }

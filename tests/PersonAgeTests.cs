@@ -40,6 +40,9 @@ namespace Library.Tests
             DateTime day = new DateTime(2020, 10, 14);
             Assert.Equal(new DateTime(2019, 10, 15), PersonAge.GetLastBirthday(Born, day));
             Assert.Equal(new DateTime(2020, 10, 15), PersonAge.GetNextBirthday(Born, day));
+            day = new DateTime(2020, 10, 15);
+            Assert.Equal(new DateTime(2020, 10, 15), PersonAge.GetLastBirthday(Born, day));
+            Assert.Equal(new DateTime(2021, 10, 15), PersonAge.GetNextBirthday(Born, day));
             day = new DateTime(2020, 12, 1);
             Assert.Equal(new DateTime(2020, 10, 15), PersonAge.GetLastBirthday(Born, day));
             Assert.Equal(new DateTime(2021, 10, 15), PersonAge.GetNextBirthday(Born, day));

@@ -60,12 +60,13 @@ namespace Library
                 // Subtracting a years from today gives an age-last of exactly a.
                 possibleDOB = PersonAge.CalcDateOfBirth(a, today);
             }
+            int newAgeNearest = PersonAge.CalcAgeNearest(possibleDOB, today);
             // check if date of birth or ages need recalculating
-            if ((this.DOB != possibleDOB) || (this.AgeLast != a) || (this.AgeNearest != a))
+            if ((this.DOB != possibleDOB) || (this.AgeLast != a) || (this.AgeNearest != newAgeNearest))
             {
                 this.DOB = possibleDOB;
                 this.AgeLast = a;
-                this.AgeNearest = a;
+                this.AgeNearest = newAgeNearest;
                 changed = true;
             }
             return changed;

@@ -78,6 +78,9 @@ namespace Library.Tests
             Assert.Equal(30, myAge.AgeNearest);
             Assert.True(!myAge.HasDOB && myAge.Valid);
             Assert.False(myAge.Changed(30));
+            myAge.Changed(DateTime.Today.AddMonths(-7).AddYears(-40));
+            Assert.False(myAge.Changed(40));
+            Assert.Equal(41, myAge.AgeNearest);
         }
 
         [Fact]

@@ -130,8 +130,7 @@ namespace Library
 
         public static DateTime CalcDateOfBirth(int age, DateTime dop)
         {
-            DateTime dob = dop.AddYears(-age);
-            return dob;
+            return dop.AddYears(-age);
         }
 
         public static DateTime GetLastBirthday(DateTime dob)
